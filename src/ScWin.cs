@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it adds no behaviour to its object.
+/// </summary>
+public class ScWin : MonoBehaviour {
+
+}
