@@ -29,14 +29,14 @@ public class AchieveManager  {
 		}
 		
 		VoAchieveItem vo = null;
-		vo = achieves[(short)VoAchieveItem.Type.Red];
+		vo = achieves[(short)VoAchieveItem.Type.Kill_Enemy0];
 		vo.name ="击杀红角怪";
 		vo.target[0] =10;
 		vo.target[1] =100;
 		vo.target[2] =500;
 		
 		
-		vo = achieves[(short)VoAchieveItem.Type.Blue];
+		vo = achieves[(short)VoAchieveItem.Type.Kill_Enemy1];
 		vo.name ="击杀蓝兔精";
 		vo.target[0] =10;
 		vo.target[1] =100;
@@ -44,7 +44,7 @@ public class AchieveManager  {
 		
 		
 		
-		vo = achieves[(short)VoAchieveItem.Type.Cool];
+		vo = achieves[(short)VoAchieveItem.Type.Kill_Enemy2];
 		vo.name ="击杀蓝象鼻虫";
 		vo.target[0] =10;
 		vo.target[1] =100;
@@ -52,61 +52,61 @@ public class AchieveManager  {
 		
 		
 		
-		vo = achieves[(short)VoAchieveItem.Type.Cool2];
+		vo = achieves[(short)VoAchieveItem.Type.Kill_Enemy3];
 		vo.name ="击杀毛线虫";
 		vo.target[0] =10;
 		vo.target[1] =100;
 		vo.target[2] =500;
 		
-		vo = achieves[(short)VoAchieveItem.Type.Cool4];
+		vo = achieves[(short)VoAchieveItem.Type.Kill_Enemy4];
 		vo.name ="击杀蛋花怪";
 		vo.target[0] =10;
 		vo.target[1] =100;
 		vo.target[2] =500;
 		
 		
-		vo = achieves[(short)VoAchieveItem.Type.KillTotal];
+		vo = achieves[(short)VoAchieveItem.Type.Kill_EnemyAll];
 		vo.name ="击杀总数";
 		vo.target[0] =50;
 		vo.target[1] =500;
 		vo.target[2] =5000;
 		
 		
-		vo = achieves[(short)VoAchieveItem.Type.MoFashi];
+		vo = achieves[(short)VoAchieveItem.Type.Kill_FlyEnemy];
 		vo.name ="击杀魔法师";
 		vo.target[0] =10;
 		vo.target[1] =50;
 		vo.target[2] =200;
 		
-		vo = achieves[(short)VoAchieveItem.Type.JianZhang];
+		vo = achieves[(short)VoAchieveItem.Type.Level_Boy];
 		vo.name ="升级Lilei";
 		vo.target[0] =5;
 		vo.target[1] =10;
 		vo.target[2] =20;
 		
 		
-		vo = achieves[(short)VoAchieveItem.Type.MeimeiJianzhang];
+		vo = achieves[(short)VoAchieveItem.Type.Level_Girl];
 		vo.name ="升级Hanmeimei";
 		vo.target[0] =5;
 		vo.target[1] =10;
 		vo.target[2] =20;
 		
 		
-		vo = achieves[(short)VoAchieveItem.Type.WieGuo];
+		vo = achieves[(short)VoAchieveItem.Type.Level_Pass];
 		vo.name ="过关";
 		vo.target[0] =5;
 		vo.target[1] =10;
 		vo.target[2] =20;
 		
 		
-		vo = achieves[(short)VoAchieveItem.Type.GetGold];
+		vo = achieves[(short)VoAchieveItem.Type.Gold];
 		vo.name ="获得金币";
 		vo.target[0] =3000;
 		vo.target[1] =20000;
 		vo.target[2] =100000;
 		
 		
-		vo = achieves[(short)VoAchieveItem.Type.GetScore];
+		vo = achieves[(short)VoAchieveItem.Type.Score];
 		vo.name ="获得积分";
 		vo.target[0] =5000;
 		vo.target[1] =20000;

@@ -92,7 +92,7 @@ public class GameMananger : MonoBehaviour
     void createPlayer()
     {
         GameObject p = null;
-        if (Data.heroSex == VoPlayer.Sex.Boy)
+        if (Data.heroSex == Player.Sex.boy)
         {
             p = (GameObject)Instantiate(player);
         }

@@ -1,0 +1,130 @@
+// Stand-in for the iTween tweening library, not the real one: MoveTo and ValueTo on scaled time,
+// with the two easing curves the scripts name, calling back by SendMessage on the object.
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class iTween : MonoBehaviour
+{
+	public enum EaseType
+	{
+		linear,
+		easeInOutCubic,
+		easeInOutBack
+	}
+
+	bool move;
+	Vector3 from, to;
+	float fromValue, toValue;
+	bool ints;
+	float time, elapsed;
+	EaseType ease = EaseType.linear;
+	string onupdate, oncomplete;
+	bool done;
+
+	/// <summary>
+	/// Moves to "position", or to "x", "y", "z" where given, over "time" seconds; a new move on
+	/// the object replaces the one running.
+	/// </summary>
+	public static void MoveTo(GameObject target, Hashtable args)
+	{
+		Vector3 to = target.transform.position;
+		if (args.ContainsKey("position"))
+			to = (Vector3)args["position"];
+		if (args.ContainsKey("x"))
+			to.x = number(args["x"]);
+		if (args.ContainsKey("y"))
+			to.y = number(args["y"]);
+		if (args.ContainsKey("z"))
+			to.z = number(args["z"]);
+		foreach (Component c in target.components.ToArray())
+		{
+			iTween old = c as iTween;
+			if (old != null && old.move)
+			{
+				old.done = true;
+				Destroy(old);
+			}
+		}
+		iTween t = add(target, args);
+		t.move = true;
+		t.from = target.transform.position;
+		t.to = to;
+	}
+
+	public static void MoveTo(GameObject target, Vector3 position, float time)
+	{
+		Hashtable args = new Hashtable();
+		args.Add("position", position);
+		args.Add("time", time);
+		MoveTo(target, args);
+	}
+
+	/// <summary>
+	/// Sends "onupdate" each frame with a value going from "from" to "to"; whole numbers when both
+	/// are ints, and exactly "to" at the end.
+	/// </summary>
+	public static void ValueTo(GameObject target, Hashtable args)
+	{
+		iTween t = add(target, args);
+		t.fromValue = number(args["from"]);
+		t.toValue = number(args["to"]);
+		t.ints = args["from"] is int && args["to"] is int;
+		t.onupdate = (string)args["onupdate"];
+	}
+
+	static iTween add(GameObject target, Hashtable args)
+	{
+		iTween t = target.AddComponent<iTween>();
+		t.time = args.ContainsKey("time") ? number(args["time"]) : 1;
+		if (args.ContainsKey("easeType"))
+			t.ease = (EaseType)args["easeType"];
+		t.oncomplete = (string)args["oncomplete"];
+		return t;
+	}
+
+	static float number(object o)
+	{
+		return Convert.ToSingle(o);
+	}
+
+	static float curve(EaseType type, float p)
+	{
+		switch (type)
+		{
+			case EaseType.easeInOutCubic:
+				return p < 0.5f ? 4 * p * p * p : 1 - (float)Math.Pow(-2 * p + 2, 3) / 2;
+			case EaseType.easeInOutBack:
+				const float s = 1.70158f * 1.525f;
+				return p < 0.5f
+					? (float)(Math.Pow(2 * p, 2) * ((s + 1) * 2 * p - s)) / 2
+					: (float)(Math.Pow(2 * p - 2, 2) * ((s + 1) * (p * 2 - 2) + s) + 2) / 2;
+		}
+		return p;
+	}
+
+	void Update()
+	{
+		if (done)
+			return;
+		elapsed += Time.deltaTime;
+		float p = time > 0 ? Math.Min(1, elapsed / time) : 1;
+		float e = p >= 1 ? 1 : curve(ease, p);
+		if (move)
+			transform.position = from + (to - from) * e;
+		else if (onupdate != null)
+		{
+			float v = p >= 1 ? toValue : fromValue + (toValue - fromValue) * e;
+			if (ints)
+				SendMessage(onupdate, (int)Math.Round(v));
+			else
+				SendMessage(onupdate, v);
+		}
+		if (p < 1)
+			return;
+		done = true;
+		Destroy(this);
+		if (oncomplete != null)
+			gameObject.SendMessage(oncomplete);
+	}
+}
