@@ -190,6 +190,7 @@ public class FlyEnemySc : MonoBehaviour
 		isDeath = true;			
 		dropOut();
 		Data.fly=null;
+		AchieveManager.instance.addAchieveValue(VoAchieveItem.Type.Kill_FlyEnemy,1);
 		Destroy(m_lifibarObj.gameObject);
 		Destroy (gameObject);
 	}

@@ -54,6 +54,8 @@ public class GameMananger : MonoBehaviour
         InvokeRepeating("dropOut", 12f, 18f);
         // Tries to spawn an enemy every 2 s; nextEnemy decides whether it may.
         InvokeRepeating("nextEnemy", 1f, 2f);
+        // The wizard first comes after 20 s, then every 20 s while none is alive.
+        InvokeRepeating("createFly", 20f, 20f);
         scoreView = gameObject.GetComponent<ScBitNumber>();
         scoreView.offset.Set(0.5f, 0.05f, 0.6f, 0.6f);
         goldLabel = GameObject.Find("UICanvas/GoldLabel").GetComponent<Text>();
@@ -191,6 +193,7 @@ public class GameMananger : MonoBehaviour
         // count is the level total shown on the label and never resets between waves.
         count--;
         AchieveManager.instance.addAchieveValue(enemy.getAchieveType(), 1);
+        AchieveManager.instance.addAchieveValue(VoAchieveItem.Type.Kill_EnemyAll, 1);
         Data.enemys.Remove(enemy.transform);
         Debug.Log("enemyDeathHandler" + Data.count);
         if (Data.count == 0)
@@ -250,6 +253,7 @@ public class GameMananger : MonoBehaviour
         else
         {
             Data.scence++;
+            AchieveManager.instance.addAchieveValue(VoAchieveItem.Type.Level_Pass, 1);
             // Runs once the waves are used up: the last scene goes to the win screen, others show
             // the next panel.
             if (Data.isWin())
@@ -358,6 +362,9 @@ public class GameMananger : MonoBehaviour
         {
             Jumpbutton = GameObject.Find("Jumpbutton");
         }
+        Myjoystick.SetActive(v);
+        Firebutton.SetActive(v);
+        Jumpbutton.SetActive(v);
     }
     public void pause(bool value)
     {

@@ -121,6 +121,9 @@ public class Player : MonoBehaviour
 		if (other.tag == "BloodPag") {//吃到补血包
 			playRestore ();
 			Destroy (other.gameObject);
+		} else if (other.tag == "FriendPag") {//吃到友军包
+			GameMananger.instance.createFriend ();
+			Destroy (other.gameObject);
 		} else if (other.tag == "enemyBullet") {//被敌方子弹击中
 			damage (5);
 			Destroy (other.gameObject);
