@@ -60,7 +60,7 @@ public static class Prefabs
 			e.blood = hpBar;
 			e.goldIcon = coin;
 			go.AddComponent<SpriteRenderer>();
-			Scenes.collider(go, 1, 1.5f, true);
+			Scenes.collider(go, 1, 2, true);
 			Animator a = animator(go);
 			a.SetInteger("hp", 1);
 			a.addClip("atk", 1, 0.5f, false, 0.2f, "onHitPlayer", 0.4f, "onHitEnd");

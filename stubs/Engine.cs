@@ -851,6 +851,7 @@ namespace UnityEngine
 		public float progress;
 		public bool isDone;
 		string level;
+		int frames;
 
 		internal AsyncOperation(string level)
 		{
@@ -859,8 +860,8 @@ namespace UnityEngine
 
 		internal void step()
 		{
-			progress = Mathf.Min(1, progress + 0.05f);
-			if (progress >= 1 && !isDone)
+			progress = Mathf.Min(1, ++frames / 20f);
+			if (frames == 20)
 			{
 				isDone = true;
 				Application.LoadLevel(level);
