@@ -43,9 +43,9 @@ public static class Commands
 				break;
 			case "hold":
 				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1], true);
-				Input.held.Add(key);
+				Input.hold(key, true);
 				frames(int.Parse(w[2]));
-				Input.held.Remove(key);
+				Input.hold(key, false);
 				break;
 			case "click":
 				Button button = Array.Find(UnityEngine.Object.FindObjectsOfType<Button>(), b => b.name == w[1]);

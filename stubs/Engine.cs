@@ -128,7 +128,7 @@ namespace UnityEngine
 		{
 			foreach (KeyValuePair<Object, float> d in dying.ToArray())
 			{
-				if (d.Value > Time.time)
+				if (d.Value > Time.time + 1e-4f)
 					continue;
 				dying.Remove(d);
 				GameObject go = d.Key as GameObject;
@@ -626,7 +626,7 @@ namespace UnityEngine
 			foreach (Timer t in timers.ToArray())
 			{
 				t.left -= Time.deltaTime;
-				if (t.left > 0)
+				if (t.left > 1e-4f)
 					continue;
 				if (t.repeat < 0)
 					timers.Remove(t);
@@ -759,16 +759,35 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Holds what the example presses; a key or button is "down" in the first frame it is held.
+	/// Holds what the example presses; a key or button is "down" in the first frame it is held
+	/// after a release.
 	/// </summary>
 	public static class Input
 	{
-		public static HashSet<KeyCode> held = new HashSet<KeyCode>();
-		public static bool mouseHeld;
+		static HashSet<KeyCode> held = new HashSet<KeyCode>();
+		static HashSet<KeyCode> before = new HashSet<KeyCode>();
+		static bool mouse, mouseBefore;
 		public static Vector3 mousePosition;
 		public static List<Touch> touches = new List<Touch>();
-		static HashSet<KeyCode> before = new HashSet<KeyCode>();
-		static bool mouseBefore;
+
+		public static void hold(KeyCode key, bool down)
+		{
+			if (down)
+				held.Add(key);
+			else
+				held.Remove(key);
+			before.Remove(key);
+		}
+
+		public static bool mouseHeld
+		{
+			get { return mouse; }
+			set
+			{
+				mouse = value;
+				mouseBefore = false;
+			}
+		}
 
 		public static bool GetKey(KeyCode key)
 		{
@@ -782,7 +801,7 @@ namespace UnityEngine
 
 		public static bool GetMouseButtonDown(int button)
 		{
-			return button == 0 && mouseHeld && !mouseBefore;
+			return button == 0 && mouse && !mouseBefore;
 		}
 
 		public static int touchCount
@@ -798,7 +817,7 @@ namespace UnityEngine
 		internal static void endFrame()
 		{
 			before = new HashSet<KeyCode>(held);
-			mouseBefore = mouseHeld;
+			mouseBefore = mouse;
 		}
 	}
 

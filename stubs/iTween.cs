@@ -108,7 +108,8 @@ public class iTween : MonoBehaviour
 		if (done)
 			return;
 		elapsed += Time.deltaTime;
-		float p = time > 0 ? Math.Min(1, elapsed / time) : 1;
+		// Frames of 1/60 s add up with rounding; a ten-thousandth of a second short counts as done.
+		float p = elapsed > time - 1e-4f ? 1 : elapsed / time;
 		float e = p >= 1 ? 1 : curve(ease, p);
 		if (move)
 			transform.position = from + (to - from) * e;

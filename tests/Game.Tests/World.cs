@@ -23,7 +23,8 @@ public static class World
 		ScNextScence.killCount = new int[5];
 		MyInput.Fire = MyInput.Jump = MyInput.Left = MyInput.Right = MyInput.Up = MyInput.Down = false;
 		Time.timeScale = 1;
-		Input.held.Clear();
+		foreach (KeyCode key in System.Enum.GetValues(typeof(KeyCode)))
+			Input.hold(key, false);
 		Input.mouseHeld = false;
 		Engine.quit = false;
 		Application.rethrow = true;
