@@ -84,7 +84,7 @@ public static class Prefabs
 		fly.friendPag = friendPag;
 		fly.hit = hit;
 		fly.blood = hpBar;
-		Scenes.collider(wizard, 1.5f, 1.5f);
+		Scenes.collider(wizard, 2, 10);
 		animator(wizard).addClip("atk", 1, 0.7f, false, 0.3f, "fire", 0.6f, "fireEnd");
 
 		friend = make("Friend");
