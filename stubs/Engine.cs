@@ -693,11 +693,6 @@ namespace UnityEngine
 			set { localPosition = _parent == null ? value : value - _parent.position; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-		}
-
 		public int childCount
 		{
 			get { return children.Count; }
@@ -732,11 +727,6 @@ namespace UnityEngine
 		public void Rotate(float x, float y, float z)
 		{
 			rotation = Quaternion.Euler(rotation.eulerAngles + new Vector3(x, y, z));
-		}
-
-		internal override Component clone()
-		{
-			throw new InvalidOperationException("a Transform is copied with its GameObject");
 		}
 	}
 

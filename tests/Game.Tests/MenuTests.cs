@@ -137,7 +137,7 @@ public class MenuTests
 		Engine.loadScene("loading");
 		World.run("wait 10");
 		Assert.Equal("45.0%", text("LoadingPanel/Loading"));
-		Assert.Equal(20, GameObject.Find("Spinner").transform.eulerAngles.z, 3);
+		Assert.Equal(20, GameObject.Find("Spinner").transform.rotation.eulerAngles.z, 3);
 		World.run("wait 10");
 		Assert.Equal("gameover", Application.loadedLevelName);
 	}
