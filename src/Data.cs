@@ -104,8 +104,8 @@ public class Data{
 			vo = heroData[0];
 			vo.level++;
 			vo.attack +=3;
-			vo.hp +=10;
-			vo.hpMax = vo.hp;
+			vo.hpMax +=10;
+			vo.hp = vo.hpMax;
 			vo.shootSpeed -= (vo.level%2)*0.01f;
 			vo.shootSpeed=vo.shootSpeed<0.02f?0.02f:vo.shootSpeed;
 			vo.speed += (vo.level%3)*0.2f;
@@ -114,8 +114,8 @@ public class Data{
 			vo = heroData[1];
 			vo.level++;
 			vo.attack +=2;
-			vo.hp +=8;
-			vo.hpMax = vo.hp;
+			vo.hpMax +=8;
+			vo.hp = vo.hpMax;
 			vo.shootSpeed-=(vo.level%2)*0.015f;
 			vo.shootSpeed=vo.shootSpeed<0.02f?0.02f:vo.shootSpeed;
 			vo.speed+=(vo.level%3)*0.2f;
@@ -165,6 +165,7 @@ public class Data{
 		level = 0;
 		scence = 0;
 		count = 0;
+		enemys.Clear();
 	}
 	public static int getScore(){
 		return killTotal*20;

@@ -48,10 +48,10 @@ public class MoveController:MonoBehaviour
 		
 		float DEAD_ZONE=0.2f;
 		
-		// A centred stick leaves the flags as they were. Any x below 0.2 counts as left, so a
-		// small rightward push of 0.1 still sets Left; x of exactly 0.2 changes neither flag.
+		// A centred stick leaves the flags as they were. x inside the dead zone (-0.2 to 0.2)
+		// changes neither flag.
 		if(dirY!=0||dirX!=0){
-			if(dirX<DEAD_ZONE){
+			if(dirX<-DEAD_ZONE){
 				MyInput.Left=true;
 				MyInput.Right=false;
 			}else if(dirX>DEAD_ZONE){

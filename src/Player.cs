@@ -271,11 +271,11 @@ public class Player : MonoBehaviour
 		Vector3 pos=new Vector3();
 		pos.x=jumpPos.x;
 		if(onWellJump){
-			// Only the last ledge in the list decides the result, since each iteration overwrites
-			// pos.y.
+			// The first ledge under the hero decides; with none, the shadow stays on the ground.
 			for (int i=0;i<Data.wells.Length;i++){
 				if(jumpPos.x>Data.wells[i].x&&jumpPos.x<Data.wells[i].width){
 					pos.y=Data.wells[i].y;
+					break;
 				}else{
 					pos.y=Data.runAble.height;
 				}

@@ -42,12 +42,12 @@ public class ScNextScence : MonoBehaviour {
 	public void show() {
 		this.gameObject.SetActive(true);
 		
-		int key = 0;
-		// Item i shows the first type from index i onward with kills, so with counts [0,3,0,2,0]
-		// items 0 and 1 both show type 1 and items 2 and 3 both show type 3.
+		int key = -1;
+		// Item i shows the next type with kills after the one item i-1 showed, so with counts
+		// [0,3,0,2,0] item 0 shows type 1, item 1 shows type 3 and the rest are hidden.
 		for(int i=0; i<items.Length; i++) {
 			int count = 0;
-			for(int j=i; j<killCount.Length; j++) {
+			for(int j=key+1; j<killCount.Length; j++) {
 				if(killCount[j] > 0) {
 					count = killCount[j];
 					key = j;

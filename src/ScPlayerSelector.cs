@@ -88,7 +88,7 @@ public class ScPlayerSelector : MonoBehaviour {
 		// selection.
 		HeroVo hero = Data.getHero();
 		leveLabel.text = "<color=cyan>Level:</color>" + hero.level;
-		hpLabel.text = "<color=cyan>Hp:</color>" + hero.hp;
+		hpLabel.text = "<color=cyan>Hp:</color>" + hero.hpMax;
 		attackLabel.text = "<color=cyan>Attack:</color>" + hero.attack;
 		speedLabel.text = "<color=cyan>Speed:</color>" + hero.speed;
 		shootSpeedLabel.text = "<color=cyan>Shoot:</color>" + hero.shootSpeed;

@@ -55,6 +55,8 @@ public class LevelTests
 		Assert.Equal(2 * (1.6f + 7.8f) / 14.8f, GameObject.Find("NearLayer").transform.position.x, 1);
 		World.run("stick -1 0.5 30");
 		Assert.Equal(-0.2f, hero().x, 3);
+		World.run("stick 0 1 20");
+		Assert.Equal(-0.2f, hero().x, 3);
 		World.run("hold S 60");
 		Assert.Equal(-4.6f, hero().y, 3);
 		Assert.Equal(hero(), GameObject.Find("playerShader").transform.position);
@@ -85,7 +87,7 @@ public class LevelTests
 	[Fact]
 	public void jumpShrinksTheShadowAndLandsOnAWell()
 	{
-		World.load("level2");
+		World.load("level3");
 		World.run("hold K 1", "wait 20");
 		Assert.True(hero().y > -1.5f);
 		Assert.True(GameObject.Find("playerShader").transform.localScale.x < 0.75f);
@@ -95,6 +97,8 @@ public class LevelTests
 
 		World.run("hold D 84", "button Jumpbutton 1", "wait 100");
 		Assert.Equal(-2, hero().y, 3);
+		World.run("button Jumpbutton 1", "wait 20");
+		Assert.Equal(-2, GameObject.Find("playerShader").transform.position.y, 3);
 	}
 
 	[Fact]
@@ -184,6 +188,7 @@ public class LevelTests
 	public void friendPackBringsTheFriendToTheEnemies()
 	{
 		World.load("level1");
+		World.run("wait 70", "tap pause", "wait 1", "tap restart", "wait 20");
 		Enemy enemy = firstEnemy();
 		Object.Instantiate(Prefabs.friendPag, hero(), Quaternion.identity);
 		World.run("wait 2");
@@ -230,18 +235,21 @@ public class LevelTests
 	public void clearedLevelShowsTheNextPanelAndGoesOn()
 	{
 		World.load("level1");
-		for (int i = 0; i < 300 && GameObject.Find("UICanvas/NextPanel") == null; i++)
+		for (int i = 0; i < 300 && Data.hasEnemys(); i++)
 			waitKilling(10);
+		ScNextScence.killCount = new[] { 0, 3, 0, 2, 0 };
+		World.run("wait 125");
 		Assert.Null(GameObject.Find("Myjoystick"));
 		Assert.Null(GameObject.Find("Jumpbutton"));
 		int gold = Data.gold;
 		World.run("wait 1");
 		Assert.Equal(16, PlayerPrefs.GetInt("击杀总数current"));
 		Assert.Equal(1, PlayerPrefs.GetInt("过关current"));
-		int shown = Array.FindAll(ScNextScence.killCount, n => n > 0).Length;
-		Text count = World.find<Text>("UICanvas/NextPanel/Kill0/CountLabel");
-		Assert.Equal("x" + Array.Find(ScNextScence.killCount, n => n > 0), count.text);
-		Assert.NotNull(GameObject.Find("UICanvas/NextPanel/Kill" + (shown - 1)));
+		Assert.Equal("x3", World.find<Text>("UICanvas/NextPanel/Kill0/CountLabel").text);
+		Assert.Equal("enemy1", World.find<RawImage>("UICanvas/NextPanel/Kill0/Icon").texture.name);
+		Assert.Equal("x2", World.find<Text>("UICanvas/NextPanel/Kill1/CountLabel").text);
+		Assert.Equal("enemy3", World.find<RawImage>("UICanvas/NextPanel/Kill1/Icon").texture.name);
+		Assert.Null(GameObject.Find("UICanvas/NextPanel/Kill2"));
 		World.run("wait 250");
 		Assert.Equal(gold + 32, Data.gold);
 		World.run("click NextBtn", "wait 20");

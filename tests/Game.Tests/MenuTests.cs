@@ -21,10 +21,15 @@ public class MenuTests
 	[Fact]
 	public void upgradePaysAndSavesOrSaysThereIsTooLittleGold()
 	{
-		World.load("menu");
+		World.load("level1");
+		World.run("wait 1");
+		Data.player.damage(1000);
+		World.run("wait 50", "tap back", "wait 21");
+		Assert.Equal("<color=cyan>Hp:</color>150", text("UICanvas/InfoPanel/Text_Hp"));
 		World.run("click UpgradeBtn");
 		Assert.Equal(1400, Data.gold);
 		Assert.Equal("<color=cyan>Level:</color>2", text("UICanvas/InfoPanel/Text_Level"));
+		Assert.Equal("<color=cyan>Hp:</color>160", text("UICanvas/InfoPanel/Text_Hp"));
 		Assert.Equal(2, PlayerPrefs.GetInt("b_level"));
 		Assert.Equal(1400, PlayerPrefs.GetInt("gold"));
 		Assert.Null(GameObject.Find("UICanvas/MsgPanel"));

@@ -19,7 +19,6 @@ public static class World
 		Data.heroSex = Player.Sex.boy;
 		Data.loadName = "menu";
 		Data.reset();
-		Data.enemys.Clear();
 		ScNextScence.killCount = new int[5];
 		MyInput.Fire = MyInput.Jump = MyInput.Left = MyInput.Right = MyInput.Up = MyInput.Down = false;
 		Time.timeScale = 1;
