@@ -63,7 +63,11 @@ public static class Prefabs
 			Scenes.collider(go, 1, 2, true);
 			Animator a = animator(go);
 			a.SetInteger("hp", 1);
-			a.addClip("atk", 1, 0.5f, false, 0.2f, "onHitPlayer", 0.4f, "onHitEnd");
+			// The ranged enemy's attack is its shot, fired in onHitEnd; the others hit at 0.2 s.
+			if (i == 2)
+				a.addClip("atk", 1, 0.5f, false, 0.4f, "onHitEnd");
+			else
+				a.addClip("atk", 1, 0.5f, false, 0.2f, "onHitPlayer", 0.4f, "onHitEnd");
 			a.addClip("walk", 1, 0.5f, true, 0.45f, "endWalk");
 			a.addClip("hp", 0, 1f, false, 0.5f, "onDeath");
 			enemies[i] = go;

@@ -136,6 +136,23 @@ public class LevelTests
 		Assert.Empty(Object.FindObjectsOfType<Enemy>());
 		World.run("wait 60");
 		Assert.True(Object.FindObjectOfType<Enemy>().transform.position.x > 6);
+
+		Enemy ranged = ((GameObject)Object.Instantiate(Prefabs.enemies[2], hero() + new Vector3(4, 0, 0), Quaternion.identity)).GetComponent<Enemy>();
+		ranged.atk = 10;
+		ranged.hp = ranged.hp_max = 50;
+		int hp = Data.player.hp;
+		for (int i = 0; i < 60 && GameObject.Find("EnemyShot(Clone)") == null; i++)
+		{
+			foreach (Enemy e in Object.FindObjectsOfType<Enemy>())
+			{
+				if (e != ranged && e.hp > 0)
+					e.damage(1000);
+			}
+			World.run("wait 1");
+		}
+		Assert.Equal(hp, Data.player.hp);
+		World.run("wait 30");
+		Assert.Equal(hp - 5, Data.player.hp);
 	}
 
 	[Fact]
