@@ -7,15 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-	/// <summary>
-	/// The three targets of each achievement row, in VoAchieveItem.Type order.
-	/// </summary>
-	static readonly int[][] targets = {
-		new[] { 10, 100, 500 }, new[] { 10, 100, 500 }, new[] { 10, 100, 500 }, new[] { 10, 100, 500 },
-		new[] { 10, 100, 500 }, new[] { 50, 500, 5000 }, new[] { 10, 50, 200 }, new[] { 5000, 20000, 60000 },
-		new[] { 3000, 20000, 100000 }, new[] { 5, 10, 20 }, new[] { 5, 10, 20 }, new[] { 5, 10, 20 }
-	};
-
 	public static void register()
 	{
 		Engine.scenes["menu"] = menu;
@@ -78,11 +69,9 @@ public static class Scenes
 		foreach (string name in new[] { "ExitBtn", "SaveButton", "LoadButton", "DelButton" })
 			with<Button>(name, achieve);
 		GameObject items = node("ItemsPanel", achieve.gameObject);
-		for (int i = 0; i < targets.Length; i++)
+		for (int i = 0; i < 12; i++)
 		{
 			ScAchieveItem row = with<ScAchieveItem>("Item" + i, items.transform, 0, -40 * i);
-			row.type = (VoAchieveItem.Type)i;
-			row.target = (int[])targets[i].Clone();
 			with<Text>("NameLabel", row);
 			with<Text>("ProLabel", row);
 			ScStarList stars = with<ScStarList>("StarList", row);

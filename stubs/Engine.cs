@@ -352,11 +352,6 @@ namespace UnityEngine
 			get { return (Transform)components[0]; }
 		}
 
-		public bool activeSelf
-		{
-			get { return _active; }
-		}
-
 		public bool activeInHierarchy
 		{
 			get
@@ -499,8 +494,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } }
-		public Camera camera { get { return gameObject.camera; } }
-		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody2D rigidbody2D { get { return gameObject.rigidbody2D; } }
 		public Collider2D collider2D { get { return gameObject.collider2D; } }
 
@@ -691,11 +684,6 @@ namespace UnityEngine
 		{
 			get { return _parent == null ? localPosition : _parent.position + localPosition; }
 			set { localPosition = _parent == null ? value : value - _parent.position; }
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
 		}
 
 		public Transform GetChild(int index)

@@ -53,7 +53,6 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1;
-		public float mass = 1;
 		Vector2 force;
 
 		public void AddForce(Vector2 f)
@@ -63,7 +62,7 @@ namespace UnityEngine
 
 		internal void step()
 		{
-			velocity += (new Vector2(0, -9.81f) * gravityScale + force * (1 / mass)) * Time.deltaTime;
+			velocity += (new Vector2(0, -9.81f) * gravityScale + force) * Time.deltaTime;
 			force = Vector2.zero;
 			transform.position += (Vector3)(velocity * Time.deltaTime);
 		}
@@ -100,12 +99,9 @@ namespace UnityEngine
 		static HashSet<Tuple<Collider2D, Collider2D>> ignored = new HashSet<Tuple<Collider2D, Collider2D>>();
 		static HashSet<Tuple<Collider2D, Collider2D>> touching = new HashSet<Tuple<Collider2D, Collider2D>>();
 
-		public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore = true)
+		public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore)
 		{
-			if (ignore)
-				ignored.Add(Tuple.Create(a, b));
-			else
-				ignored.Remove(Tuple.Create(a, b));
+			ignored.Add(Tuple.Create(a, b));
 		}
 
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)

@@ -33,11 +33,6 @@ namespace UnityEngine
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00})", x, y);
-		}
 	}
 
 	public struct Vector3
@@ -73,7 +68,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -150,7 +144,7 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Vector3 center, size;
+		public Vector3 size;
 	}
 
 	public static class Mathf
@@ -207,13 +201,13 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		/// <summary>
-		/// The drawn size in world units; the bounds are centred on the object.
+		/// The drawn size in world units.
 		/// </summary>
 		public Vector3 size = Vector3.one;
 
 		public Bounds bounds
 		{
-			get { return new Bounds { center = transform.position, size = size }; }
+			get { return new Bounds { size = size }; }
 		}
 	}
 

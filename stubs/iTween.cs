@@ -1,5 +1,5 @@
 // Stand-in for the iTween tweening library, not the real one: MoveTo and ValueTo on scaled time,
-// with the two easing curves the scripts name, calling back by SendMessage on the object.
+// easing with easeInOutBack, calling back by SendMessage on the object.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -16,14 +16,13 @@ public class iTween : MonoBehaviour
 	bool move;
 	Vector3 from, to;
 	float fromValue, toValue;
-	bool ints;
 	float time, elapsed;
 	EaseType ease = EaseType.linear;
 	string onupdate, oncomplete;
 	bool done;
 
 	/// <summary>
-	/// Moves to "position", or to "x", "y", "z" where given, over "time" seconds; a new move on
+	/// Moves to "position", or to "x", "y" where given, over "time" seconds; a new move on
 	/// the object replaces the one running.
 	/// </summary>
 	public static void MoveTo(GameObject target, Hashtable args)
@@ -35,8 +34,6 @@ public class iTween : MonoBehaviour
 			to.x = number(args["x"]);
 		if (args.ContainsKey("y"))
 			to.y = number(args["y"]);
-		if (args.ContainsKey("z"))
-			to.z = number(args["z"]);
 		foreach (Component c in target.components.ToArray())
 		{
 			iTween old = c as iTween;
@@ -61,15 +58,14 @@ public class iTween : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sends "onupdate" each frame with a value going from "from" to "to"; whole numbers when both
-	/// are ints, and exactly "to" at the end.
+	/// Sends "onupdate" each frame with a value going from "from" to "to", and exactly "to" at the
+	/// end.
 	/// </summary>
 	public static void ValueTo(GameObject target, Hashtable args)
 	{
 		iTween t = add(target, args);
 		t.fromValue = number(args["from"]);
 		t.toValue = number(args["to"]);
-		t.ints = args["from"] is int && args["to"] is int;
 		t.onupdate = (string)args["onupdate"];
 	}
 
@@ -92,8 +88,6 @@ public class iTween : MonoBehaviour
 	{
 		switch (type)
 		{
-			case EaseType.easeInOutCubic:
-				return p < 0.5f ? 4 * p * p * p : 1 - (float)Math.Pow(-2 * p + 2, 3) / 2;
 			case EaseType.easeInOutBack:
 				const float s = 1.70158f * 1.525f;
 				return p < 0.5f
@@ -115,11 +109,7 @@ public class iTween : MonoBehaviour
 			transform.position = from + (to - from) * e;
 		else if (onupdate != null)
 		{
-			float v = p >= 1 ? toValue : fromValue + (toValue - fromValue) * e;
-			if (ints)
-				SendMessage(onupdate, (int)Math.Round(v));
-			else
-				SendMessage(onupdate, v);
+			SendMessage(onupdate, p >= 1 ? toValue : fromValue + (toValue - fromValue) * e);
 		}
 		if (p < 1)
 			return;
