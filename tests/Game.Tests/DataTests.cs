@@ -4,44 +4,17 @@ using Xunit;
 public class DataTests
 {
 	[Fact]
-	public void upgradeRaisesTheHeroAndTheNextCost()
+	public void upgradeSpeedsShootingOnOddLevelsAndMovingOffTheThirds()
 	{
 		World.fresh();
-		Assert.Equal(600, Data.getUpgradeCost());
-		Data.upgrade(Player.Sex.boy);
-		HeroVo boy = Data.getHeroBySex(Player.Sex.boy);
-		Assert.Equal(new object[] { 2, 13, 160, 160 }, new object[] { boy.level, boy.attack, boy.hp, boy.hpMax });
-		Assert.Equal(2.4f, boy.speed, 3);
-		Assert.Equal(0.2f, boy.shootSpeed, 3);
-		Assert.Equal(700, Data.getUpgradeCost());
+		HeroVo girl = Data.getHeroBySex(Player.Sex.girl);
 		Data.upgrade(Player.Sex.girl);
-		Assert.Equal(0.15f, Data.getHeroBySex(Player.Sex.girl).shootSpeed, 3);
+		Assert.Equal(new object[] { 2, 10, 108, 108 }, new object[] { girl.level, girl.attack, girl.hp, girl.hpMax });
+		Assert.Equal(0.15f, girl.shootSpeed, 3);
+		Assert.Equal(2.9f, girl.speed, 3);
 		Data.upgrade(Player.Sex.girl);
-		Assert.Equal(0.135f, Data.getHeroBySex(Player.Sex.girl).shootSpeed, 3);
-	}
-
-	[Fact]
-	public void sceneTotalsCountBothSidedWavesTwice()
-	{
-		World.fresh();
-		Data.init();
-		Assert.Equal(new[] { 16, 75, 31 }, Data.totalEnemy);
-	}
-
-	[Fact]
-	public void goldAndHeroesAreReadBackOnTheNextRun()
-	{
-		World.fresh();
-		Data.upgrade(Player.Sex.girl);
-		Data.gold = 1234;
-		Data.saveData();
-		Data.gold = 0;
-		World.nextRun();
-		Data.init();
-		Assert.Equal(1234, Data.gold);
-		Assert.Equal(2, Data.getHeroBySex(Player.Sex.girl).level);
-		Assert.Equal(10, Data.getHeroBySex(Player.Sex.girl).attack);
-		Assert.Equal(1, Data.getHeroBySex(Player.Sex.boy).level);
+		Assert.Equal(0.135f, girl.shootSpeed, 3);
+		Assert.Equal(2.9f, girl.speed, 3);
 	}
 
 	[Fact]

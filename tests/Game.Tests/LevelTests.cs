@@ -137,19 +137,12 @@ public class LevelTests
 		World.run("wait 60");
 		Assert.True(Object.FindObjectOfType<Enemy>().transform.position.x > 6);
 
+		foreach (Enemy e in Object.FindObjectsOfType<Enemy>())
+			e.damage(1000);
 		Enemy ranged = ((GameObject)Object.Instantiate(Prefabs.enemies[2], hero() + new Vector3(4, 0, 0), Quaternion.identity)).GetComponent<Enemy>();
-		ranged.atk = 10;
-		ranged.hp = ranged.hp_max = 50;
+		ranged.hp = ranged.hp_max = ranged.atk = 10;
 		int hp = Data.player.hp;
-		for (int i = 0; i < 60 && GameObject.Find("EnemyShot(Clone)") == null; i++)
-		{
-			foreach (Enemy e in Object.FindObjectsOfType<Enemy>())
-			{
-				if (e != ranged && e.hp > 0)
-					e.damage(1000);
-			}
-			World.run("wait 1");
-		}
+		World.run("wait 26");
 		Assert.Equal(hp, Data.player.hp);
 		World.run("wait 30");
 		Assert.Equal(hp - 5, Data.player.hp);

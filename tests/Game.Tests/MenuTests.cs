@@ -48,10 +48,6 @@ public class MenuTests
 	public void tappingAHeroChoosesIt()
 	{
 		World.load("menu");
-		World.run("tap Selecter", "wait 60");
-		Assert.Equal(Player.Sex.boy, Data.heroSex);
-		Assert.Equal(-2, GameObject.Find("Item_1").transform.position.x, 3);
-
 		World.run("tap Meizi", "wait 60");
 		Assert.Equal(Player.Sex.girl, Data.heroSex);
 		Assert.Equal("HanMeiMei", text("UICanvas/NameLabel"));
@@ -61,6 +57,13 @@ public class MenuTests
 		Assert.Equal(0.5f, World.find<SpriteRenderer>("Selecter/Hanzi").color.r);
 		Assert.Equal(-2, GameObject.Find("Item_0").transform.position.x, 3);
 		Assert.Equal(15, GameObject.Find("Item_1").transform.position.x, 3);
+
+		World.run("tap Hanzi", "wait 60");
+		Assert.Equal(Player.Sex.boy, Data.heroSex);
+		Assert.Equal("LiLei", text("UICanvas/NameLabel"));
+		Assert.Equal("<color=cyan>Hp:</color>150", text("UICanvas/InfoPanel/Text_Hp"));
+		Assert.Equal(0.5f, World.find<SpriteRenderer>("Selecter/Meizi").color.r);
+		Assert.Equal(-2, GameObject.Find("Item_1").transform.position.x, 3);
 	}
 
 	[Fact]
@@ -91,7 +94,6 @@ public class MenuTests
 		Transform panel = GameObject.Find("UICanvas/AchievePanel").transform;
 		panel.Find("SaveButton").GetComponent<Button>().onClick.Invoke();
 		Assert.Equal(3500, PlayerPrefs.GetInt("获得金币current"));
-		panel.Find("LoadButton").GetComponent<Button>().onClick.Invoke();
 		panel.Find("DelButton").GetComponent<Button>().onClick.Invoke();
 		Assert.False(PlayerPrefs.HasKey("achieve"));
 

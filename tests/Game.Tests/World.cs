@@ -13,7 +13,9 @@ public static class World
 {
 	public static void fresh()
 	{
-		PlayerPrefs.path = Path.GetTempFileName();
+		string prefs = Path.Combine(System.AppContext.BaseDirectory, "prefs.txt");
+		File.Delete(prefs);
+		PlayerPrefs.path = prefs;
 		nextRun();
 		Data.gold = 2000;
 		Data.heroSex = Player.Sex.boy;
