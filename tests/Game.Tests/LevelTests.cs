@@ -20,12 +20,17 @@ public class LevelTests
 		for (int i = 0; i < frames; i += 10)
 		{
 			World.run("wait 10");
-			foreach (Transform t in new System.Collections.ArrayList(Data.enemys))
-			{
-				Enemy e = t.GetComponent<Enemy>();
-				if (e.hp > 0)
-					e.damage(1000);
-			}
+			killLiving();
+		}
+	}
+
+	static void killLiving()
+	{
+		foreach (Transform t in new System.Collections.ArrayList(Data.enemys))
+		{
+			Enemy e = t.GetComponent<Enemy>();
+			if (e.hp > 0)
+				e.damage(1000);
 		}
 	}
 
@@ -137,8 +142,7 @@ public class LevelTests
 		World.run("wait 60");
 		Assert.True(Object.FindObjectOfType<Enemy>().transform.position.x > 6);
 
-		foreach (Enemy e in Object.FindObjectsOfType<Enemy>())
-			e.damage(1000);
+		killLiving();
 		Enemy ranged = ((GameObject)Object.Instantiate(Prefabs.enemies[2], hero() + new Vector3(4, 0, 0), Quaternion.identity)).GetComponent<Enemy>();
 		ranged.hp = ranged.hp_max = ranged.atk = 10;
 		int hp = Data.player.hp;
