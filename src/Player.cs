@@ -147,9 +147,8 @@ public class Player : MonoBehaviour
 		Destroy (go, 1.5f);
 		//补了多少血
 		int n = UnityEngine.Random.Range (20, 40);
-		// Heals only while hp is at most hpMax plus the roll, which always holds after Start, so
-		// health can exceed hpMax.
-		if (hp <= hero.hpMax + n) {
+		// Heals only while the whole roll fits under hpMax, so health never exceeds hpMax.
+		if (hp <= hero.hpMax - n) {
 				hp += n;
 		}
 		updateBloodBar ();

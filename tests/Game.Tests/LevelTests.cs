@@ -158,8 +158,10 @@ public class LevelTests
 		World.load("level2");
 		World.run("wait 1");
 		Object.Instantiate(Prefabs.enemies[0].GetComponent<Enemy>().goldIcon, hero(), Quaternion.identity);
+		Object.Instantiate(Prefabs.bloodPag, hero(), Quaternion.identity);
 		World.run("wait 2");
 		Assert.Equal(2010, Data.gold);
+		Assert.Equal(Data.getHero().hpMax, Data.player.hp);
 		Assert.Null(GameObject.Find("Coin(Clone)"));
 
 		waitKilling(790);
