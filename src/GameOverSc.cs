@@ -8,16 +8,15 @@ public class GameOverSc : MonoBehaviour
     {
         scoreLabel = GameObject.Find("Canvas/ScoreLabel").GetComponent<Text>();
         Hashtable props = new Hashtable();
-        // Counts up from 0 to the score over 3 seconds; the int from and to make iTween report
-        // ints.
-        props.Add("from", 0);
-        props.Add("to", Data.getScore());
+        // Counts up from 0 to the score over 3 seconds; iTween reports floats, shown cut to ints.
+        props.Add("from", 0f);
+        props.Add("to", (float)Data.getScore());
         props.Add("time", 3.0f);
         props.Add("onupdate", "onScoreUpdate");
         iTween.ValueTo(gameObject, props);
     }
-    void onScoreUpdate(int value)
+    void onScoreUpdate(float value)
     {
-        scoreLabel.text = "Score:" + value;
+        scoreLabel.text = "Score:" + (int)value;
     }
 }

@@ -75,8 +75,8 @@ public class ScNextScence : MonoBehaviour {
 		iTween.MoveTo(this.gameObject, ht);
 	}
 
-	private void onScoreUpdate(int value) {
-		scoreLabel.text = "Score:" + value;
+	private void onScoreUpdate(float value) {
+		scoreLabel.text = "Score:" + (int)value;
 		// Score counts down from the total to 0; gold equals the part already counted divided by
 		// 10, e.g. total 250 with 50 left gives 20.
 		gold = (int)((Data.getScore() - value)/10f);
@@ -93,8 +93,8 @@ public class ScNextScence : MonoBehaviour {
 		Hashtable ht = new Hashtable();
 		ht = new Hashtable();
 		ht.Add("time", 3f);
-		ht.Add("from", Data.getScore());
-		ht.Add("to", 0);
+		ht.Add("from", (float)Data.getScore());
+		ht.Add("to", 0f);
 		ht.Add("onupdate", "onScoreUpdate");
 		ht.Add("oncomplete", "onScoreComplete");
 		

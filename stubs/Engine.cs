@@ -188,7 +188,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Calls the method of that name on the component's class or a base class, of any access,
-		/// with no argument or one; returns whether there was one.
+		/// with no argument or one of its parameter's type; returns whether there was one.
 		/// </summary>
 		internal static bool invoke(Component target, string name, object arg, bool hasArg)
 		{
@@ -202,8 +202,12 @@ namespace UnityEngine
 				Type pt = ps[0].ParameterType;
 				if (!hasArg || arg == null)
 					arg = pt.IsValueType ? Activator.CreateInstance(pt) : null;
-				else if (!pt.IsInstanceOfType(arg) && arg is IConvertible)
-					arg = Convert.ChangeType(arg, pt);
+				else if (!pt.IsInstanceOfType(arg))
+				{
+					// As in Unity, an argument of another type is not converted: the call fails.
+					Console.Error.WriteLine("Failed to call " + name + " of " + target.GetType().Name + ": it takes " + pt.Name + ", not " + arg.GetType().Name);
+					return true;
+				}
 				args = new object[] { arg };
 			}
 			try
