@@ -48,8 +48,8 @@ public class MoveController:MonoBehaviour
 		
 		float DEAD_ZONE=0.2f;
 		
-		// A centred stick leaves the flags as they were. x inside the dead zone (-0.2 to 0.2)
-		// changes neither flag.
+		// A centred stick leaves the flags as they were. x or y inside the dead zone (-0.2 to 0.2)
+		// changes neither of its two flags.
 		if(dirY!=0||dirX!=0){
 			if(dirX<-DEAD_ZONE){
 				MyInput.Left=true;
@@ -58,11 +58,10 @@ public class MoveController:MonoBehaviour
 				MyInput.Left=false;
 				MyInput.Right=true;
 			}
-			// Vertical has no dead zone: y of exactly 0 with nonzero x sets Up.
-			if(dirY<0){
+			if(dirY<-DEAD_ZONE){
 				MyInput.Up=false;
 				MyInput.Down=true;
-			}else {
+			}else if(dirY>DEAD_ZONE){
 				MyInput.Up=true;
 				MyInput.Down=false;
 			}

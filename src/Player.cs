@@ -372,8 +372,8 @@ public class Player : MonoBehaviour
 
 	private void updateCamera ()
 	{
-			// runAble.width is the right edge; x of 0 maps to the middle of cameraRange.
-			float rate = transform.position.x / Data.runAble.width;
+			// rate is the hero's way across runAble, from its left edge x to its right edge width.
+			float rate = (transform.position.x - Data.runAble.x) / (Data.runAble.width - Data.runAble.x);
 			cPos.x = Mathf.Lerp (cameraRange.x, cameraRange.y, rate);
 			Camera.main.transform.localPosition = cPos;
 	}

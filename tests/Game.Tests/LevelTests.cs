@@ -56,13 +56,15 @@ public class LevelTests
 
 		World.run("hold D 60");
 		Assert.Equal(1.6f, hero().x, 3);
-		Assert.Equal(-1.79f, Camera.main.transform.position.x, 2);
+		Assert.Equal(-3.3f + 6.6f * (1.6f + 7.8f) / 14.8f, Camera.main.transform.position.x, 2);
 		Assert.Equal(2 * (1.6f + 7.8f) / 14.8f, GameObject.Find("NearLayer").transform.position.x, 1);
 		World.run("stick -1 0.5 30");
 		Assert.Equal(-0.2f, hero().x, 3);
 		World.run("stick 0 1 20");
 		Assert.Equal(-0.2f, hero().x, 3);
 		World.run("hold S 60");
+		Assert.Equal(-4.6f, hero().y, 3);
+		World.run("stick 1 0 10");
 		Assert.Equal(-4.6f, hero().y, 3);
 		Assert.Equal(hero(), GameObject.Find("playerShader").transform.position);
 	}
