@@ -52,7 +52,11 @@ public static class Prefabs
 			GameObject go = make("Enemy" + i, i == 3 ? "DEnemy" : "Untagged");
 			Enemy e = i == 2 ? go.AddComponent<Enemy2>() : go.AddComponent<Enemy>();
 			if (i == 2)
+			{
 				((Enemy2)e).bullet = enemyShot;
+				// The gun sits on the side the unflipped sprite faces (scale x 1 faces left).
+				((Enemy2)e).bulletOffset.x = -0.6f;
+			}
 			e.type = (Enemy.Type)i;
 			e.coolEye = 30;
 			e.atkRange = i == 2 ? 5 : 1.2f;

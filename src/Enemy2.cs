@@ -24,12 +24,12 @@ public class Enemy2 : Enemy
         if (s != null && Data.player != null)
         {
             s.speed = 10f;
-            // Flips the x offset to the facing side, but this multiplies the stored field on each
-            // shot.
-            bulletOffset.x *= transform.localScale.x;
-            s.toTargetForm(Data.player.transform, transform.position + bulletOffset);
-            // Only a bullet that got a MoveScript and a target gets the 3-second lifetime.
-            Destroy(bu, 3);
+            // Flips a copy of the x offset to the facing side; the stored field keeps its value.
+            Vector3 offset = bulletOffset;
+            offset.x *= transform.localScale.x;
+            s.toTargetForm(Data.player.transform, transform.position + offset);
         }
+        // Every bullet gets the 3-second lifetime, also one left without a target.
+        Destroy(bu, 3);
     }
 }

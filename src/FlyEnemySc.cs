@@ -217,7 +217,6 @@ public class FlyEnemySc : MonoBehaviour
 		// rotates it to match.
 		var old1 = transform.position;
 		Vector3 pos = Data.player.transform.localPosition;
-		pos = Camera.main.ScreenToWorldPoint(pos);
 		
 		
 		Vector2 v1 = (Vector2)(pos - old1);

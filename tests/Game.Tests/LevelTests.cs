@@ -145,13 +145,21 @@ public class LevelTests
 		Assert.True(Object.FindObjectOfType<Enemy>().transform.position.x > 6);
 
 		killLiving();
-		Enemy ranged = ((GameObject)Object.Instantiate(Prefabs.enemies[2], hero() + new Vector3(4, 0, 0), Quaternion.identity)).GetComponent<Enemy>();
+		Enemy ranged = ((GameObject)Object.Instantiate(Prefabs.enemies[2], hero() - new Vector3(4, 0, 0), Quaternion.identity)).GetComponent<Enemy>();
 		ranged.hp = ranged.hp_max = ranged.atk = 10;
 		int hp = Data.player.hp;
 		World.run("wait 26");
 		Assert.Equal(hp, Data.player.hp);
 		World.run("wait 30");
 		Assert.Equal(hp - 5, Data.player.hp);
+		// The next shot also leaves from the side facing the hero.
+		GameObject shot = null;
+		for (int i = 0; i < 120 && shot == null; i++)
+		{
+			World.run("wait 1");
+			shot = GameObject.Find("EnemyShot(Clone)");
+		}
+		Assert.True(shot.transform.position.x > ranged.transform.position.x);
 	}
 
 	[Fact]
@@ -187,6 +195,16 @@ public class LevelTests
 		waitKilling(20);
 		Assert.True(Data.fly);
 		int hp = Data.player.hp;
+		GameObject shot = null;
+		for (int i = 0; i < 120 && shot == null; i++)
+		{
+			World.run("wait 1");
+			shot = GameObject.Find("WizardShot(Clone)");
+		}
+		// The shot's up side points at the hero.
+		double turn = shot.transform.rotation.eulerAngles.z * Math.PI / 180;
+		Vector3 way = (hero() - shot.transform.position).normalized;
+		Assert.InRange(-Math.Sin(turn) * way.x + Math.Cos(turn) * way.y, 0.99, 1.01);
 		for (int i = 0; i < 120 && GameObject.Find("Ice(Clone)") == null; i++)
 			World.run("wait 1");
 		Assert.Equal(hp - 5, Data.player.hp);
