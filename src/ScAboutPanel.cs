@@ -9,7 +9,7 @@ public class ScAboutPanel:MonoBehaviour
 	private float showTime=0;
 	private Text contentLabel;
 	private Vector3 resetPosition;
-	void Start(){
+	void Awake(){
 		// Takes the first Text found in the scene, not necessarily one under this panel.
 		contentLabel=FindObjectOfType<Text>();
 		resetPosition=scrollContent.transform.localPosition;

@@ -22,6 +22,7 @@ namespace UnityEngine
 		internal static List<KeyValuePair<Object, float>> dying = new List<KeyValuePair<Object, float>>();
 		internal static List<AsyncOperation> operations = new List<AsyncOperation>();
 		internal static string nextLevel;
+		static bool building;
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		/// <summary>
@@ -41,7 +42,12 @@ namespace UnityEngine
 			Action build;
 			if (!scenes.TryGetValue(name, out build))
 				throw new ArgumentException("no scene named " + name);
+			// The scene's fields are all set before its scripts wake, as when Unity loads one.
+			building = true;
 			build();
+			building = false;
+			foreach (GameObject go in roots.ToArray())
+				refresh(go);
 			startAll();
 			if (sceneLoaded != null)
 				sceneLoaded(name);
@@ -166,7 +172,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Sends OnEnable or OnDisable to each behaviour below go whose live state changed.
+		/// Sends Awake to each behaviour below go that is active for the first time, then OnEnable
+		/// or OnDisable to each whose live state changed.
 		/// </summary>
 		internal static void refresh(GameObject go)
 		{
@@ -175,6 +182,11 @@ namespace UnityEngine
 				Behaviour b = c as Behaviour;
 				if (b == null)
 					continue;
+				if (!building && !b.awoken && !b.destroyed && go.activeInHierarchy)
+				{
+					b.awoken = true;
+					invoke(b, "Awake", null, false);
+				}
 				bool on = b.isLive();
 				if (on != b.notified)
 				{
@@ -561,6 +573,7 @@ namespace UnityEngine
 	{
 		internal bool started;
 		internal bool notified;
+		internal bool awoken;
 		bool _enabled = true;
 
 		public bool enabled
@@ -583,6 +596,7 @@ namespace UnityEngine
 			Behaviour b = (Behaviour)base.clone();
 			b.started = false;
 			b.notified = false;
+			b.awoken = false;
 			return b;
 		}
 	}
