@@ -282,7 +282,7 @@ public class Enemy : MonoBehaviour
                     pos.y = Data.groundSize.y;
                 }
                 Hashtable props = new Hashtable();
-                props.Add("easytype", iTween.EaseType.easeInOutCubic);
+                props.Add("easeType", iTween.EaseType.easeInOutCubic);
                 props.Add("position", pos);
                 props.Add("time", 0.5f);
                 iTween.MoveTo(goldObj, props);

@@ -288,9 +288,8 @@ public class GameMananger : MonoBehaviour
         if (isPause)
         {
             Vector2 size = GUI.skin.button.CalcSize(new GUIContent(resumeBtn));
-            // Centres a 200-pixel column; the buttons are Screen.width/4 wide, so they are only
-            // centred when that equals 200.
-            float x = (Screen.width - 200) / 2;
+            // Centres the column of buttons, each Screen.width/4 wide.
+            float x = (Screen.width - Screen.width / 4) / 2;
             float y = Screen.height / 2;
             float width = Screen.width / 4;
             // Keeps the texture's aspect: height = width * texture height / width.

@@ -13,7 +13,7 @@ public class ScRestart : MonoBehaviour {
 	void Update () {
 		if(Input.GetMouseButtonDown(0)) {
 			touchPos = Input.mousePosition;
-		} else if(Input.touchCount > 0) {
+		} else if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) {
 			touchPos = Input.GetTouch(0).position;
 		}
 

@@ -749,9 +749,15 @@ namespace UnityEngine
 		A, D, J, K, S, W, Space
 	}
 
+	public enum TouchPhase
+	{
+		Began, Stationary
+	}
+
 	public struct Touch
 	{
 		public Vector2 position;
+		public TouchPhase phase;
 	}
 
 	/// <summary>
