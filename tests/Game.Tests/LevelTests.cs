@@ -34,6 +34,20 @@ public class LevelTests
 		}
 	}
 
+	/// <summary>
+	/// Runs frames one at a time, up to two seconds, until the named object is on screen.
+	/// </summary>
+	static GameObject waitFor(string name)
+	{
+		GameObject found = null;
+		for (int i = 0; i < 120 && found == null; i++)
+		{
+			World.run("wait 1");
+			found = GameObject.Find(name);
+		}
+		return found;
+	}
+
 	static Enemy firstEnemy()
 	{
 		World.run("wait 70");
@@ -153,12 +167,7 @@ public class LevelTests
 		World.run("wait 30");
 		Assert.Equal(hp - 5, Data.player.hp);
 		// The next shot also leaves from the side facing the hero.
-		GameObject shot = null;
-		for (int i = 0; i < 120 && shot == null; i++)
-		{
-			World.run("wait 1");
-			shot = GameObject.Find("EnemyShot(Clone)");
-		}
+		GameObject shot = waitFor("EnemyShot(Clone)");
 		Assert.True(shot.transform.position.x > ranged.transform.position.x);
 	}
 
@@ -195,18 +204,12 @@ public class LevelTests
 		waitKilling(20);
 		Assert.True(Data.fly);
 		int hp = Data.player.hp;
-		GameObject shot = null;
-		for (int i = 0; i < 120 && shot == null; i++)
-		{
-			World.run("wait 1");
-			shot = GameObject.Find("WizardShot(Clone)");
-		}
+		GameObject shot = waitFor("WizardShot(Clone)");
 		// The shot's up side points at the hero.
 		double turn = shot.transform.rotation.eulerAngles.z * Math.PI / 180;
 		Vector3 way = (hero() - shot.transform.position).normalized;
 		Assert.InRange(-Math.Sin(turn) * way.x + Math.Cos(turn) * way.y, 0.99, 1.01);
-		for (int i = 0; i < 120 && GameObject.Find("Ice(Clone)") == null; i++)
-			World.run("wait 1");
+		waitFor("Ice(Clone)");
 		Assert.Equal(hp - 5, Data.player.hp);
 		World.run("hold D 30");
 		Assert.Equal(-2, hero().x, 3);
