@@ -1,5 +1,5 @@
 // Stand-in for the iTween tweening library, not the real one: MoveTo and ValueTo on scaled time,
-// easing with easeInOutCubic or easeInOutBack, calling back by SendMessage on the object.
+// with the two easing curves the scripts name, calling back by SendMessage on the object.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -89,7 +89,7 @@ public class iTween : MonoBehaviour
 		switch (type)
 		{
 			case EaseType.easeInOutCubic:
-				return p < 0.5f ? 4 * p * p * p : 1 - (float)Math.Pow(2 - 2 * p, 3) / 2;
+				return p < 0.5f ? 4 * p * p * p : 1 - (float)Math.Pow(-2 * p + 2, 3) / 2;
 			case EaseType.easeInOutBack:
 				const float s = 1.70158f * 1.525f;
 				return p < 0.5f
