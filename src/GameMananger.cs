@@ -216,13 +216,13 @@ public class GameMananger : MonoBehaviour
         GameObject boss = createBoss();
         switch (p.place)
         {
-            case 1://left
+            case Data.EP_L://left
                 boss.transform.position = new Vector3(Data.groundSize.x + Random.Range(-4f, 4f), Data.groundSize.height + Random.Range(-2f, 2f), 0);
                 break;
-            case 0: //right
+            case Data.EP_R: //right
                 boss.transform.position = new Vector3(Data.groundSize.width + Random.Range(-4f, 4f), Data.groundSize.height + Random.Range(-2f, 2f), 0);
                 break;
-            case 2:// cross
+            case Data.EP_RL:// cross
                 if (Random.Range(0, 2) == 1)// left
                 {
                     boss.transform.position = new Vector3(Data.groundSize.x + Random.Range(-4f, 4f), Data.groundSize.height + Random.Range(-2f, 2f), 0);
@@ -247,7 +247,7 @@ public class GameMananger : MonoBehaviour
             enemyPlace = Data.getEnemyPlace(Data.level);
  
             // A two-sided wave (place 2) spawns count enemies on each side, so twice the total.
-            Data.count = enemyPlace.place == 2 ? enemyPlace.count * 2 : enemyPlace.count;
+            Data.count = enemyPlace.place == Data.EP_RL ? enemyPlace.count * 2 : enemyPlace.count;
             createCount = Data.count;
         }
         else
