@@ -22,10 +22,10 @@ public class AchieveManager  {
 	/// Each entry has three tier targets in rising order, e.g. 10, 100, 500 kills.
 	/// </summary>
 	void init(){
-		achieves = new VoAchieveItem[12];
+		achieves = new VoAchieveItem[(short)VoAchieveItem.Type.Max];
 		for(int i=0;i<achieves.Length;i++){
 			achieves[i] = new VoAchieveItem();
-			achieves[i].target=new int[3];
+			achieves[i].target=new int[VoAchieveItem.STAR_MAX];
 		}
 		
 		VoAchieveItem vo = null;

@@ -10,7 +10,7 @@ public class Data{
 	public const int MAX_SCENCE = 3;
 	public static  int gold = 2000;
 	public static  int scence;
-	public static int[] totalEnemy = new int[3];
+	public static int[] totalEnemy = new int[MAX_SCENCE];
 	public static ArrayList enemys = new ArrayList();
 	public static int level;
 	public static int count;
@@ -32,7 +32,7 @@ public class Data{
 	public const int EP_L	=1;
 	public const int EP_RL	=2;
 	/// <summary>
-	/// One row of waves per scene; the row count must match the 3 used in init and scenceName.
+	/// One row of waves per scene; the row count must match MAX_SCENCE, used in init, and scenceName.
 	/// </summary>
 	private static EnemyPlace[][] _enemysPlace = new EnemyPlace[][]{
 		new EnemyPlace[]{
@@ -55,7 +55,7 @@ public class Data{
 	public static void init(){
 		if(inited)return;
 		Debug.Log("Data init...");
-		for(int i=0;i<3;i++){
+		for(int i=0;i<MAX_SCENCE;i++){
 			EnemyPlace[] eps = _enemysPlace[i];
 			for(int j=0;j<eps.Length;j++){
 				int count = eps[j].count;
@@ -107,7 +107,7 @@ public class Data{
 			vo.hpMax +=10;
 			vo.hp = vo.hpMax;
 			vo.shootSpeed -= (vo.level%2)*0.01f;
-			vo.shootSpeed=vo.shootSpeed<0.02f?0.02f:vo.shootSpeed;
+			vo.shootSpeed=vo.shootSpeed<HeroVo.MAX_SHOOT?HeroVo.MAX_SHOOT:vo.shootSpeed;
 			vo.speed += (vo.level%3)*0.2f;
 			break;
 		case Player.Sex.girl:
@@ -117,7 +117,7 @@ public class Data{
 			vo.hpMax +=8;
 			vo.hp = vo.hpMax;
 			vo.shootSpeed-=(vo.level%2)*0.015f;
-			vo.shootSpeed=vo.shootSpeed<0.02f?0.02f:vo.shootSpeed;
+			vo.shootSpeed=vo.shootSpeed<HeroVo.MAX_SHOOT?HeroVo.MAX_SHOOT:vo.shootSpeed;
 			vo.speed+=(vo.level%3)*0.2f;
 			break;
 		}

@@ -185,7 +185,7 @@ public class Player : MonoBehaviour
 	}
 	private void jumpEnd ()
 	{
-		stopAndPlayNew (0);
+		stopAndPlayNew (IDLE);
 	}
 
 	void onJumpHandler ()
@@ -223,7 +223,7 @@ public class Player : MonoBehaviour
 		resetPosition=m_localPosition;
 		shaderScl = shader.transform.localScale;
 		isJump = true;
-		stopAndPlayNew(2);
+		stopAndPlayNew(JUMP);
 	}
 	
 		if (isJump) {
@@ -472,7 +472,7 @@ public class Player : MonoBehaviour
 					if (v_frozen) {
 							Destroy (v_frozen);
 					}
-			stopAndPlayNew(0);
+			stopAndPlayNew(IDLE);
 			}
 	}
 

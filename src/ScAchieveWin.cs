@@ -33,7 +33,7 @@ public class ScAchieveWin:MonoBehaviour
 		VoAchieveItem[] items=AchieveManager.instance.loadAchieve();
 		GameObject go=GameObject.Find("UICanvas/AchievePanel/ItemsPanel");
 		// Assumes exactly 12 item rows, and at least 12 items in the returned array.
-		for(int i=0;i<12;i++){
+		for(int i=0;i<(short)VoAchieveItem.Type.Max;i++){
 			Transform tra=go.transform.GetChild(i);
 			ScAchieveItem star=tra.GetComponent<ScAchieveItem>();
 			star.setData(items[i]);
@@ -55,7 +55,7 @@ public class ScAchieveWin:MonoBehaviour
 		AchieveManager.instance.setAchieveValue(VoAchieveItem.Type.Level_Girl,Data.getHeroBySex(Player.Sex.girl).level);
 		VoAchieveItem[] items=AchieveManager.instance.getAchieves();
 		GameObject go=GameObject.Find("UICanvas/AchievePanel/ItemsPanel");
-		for(int i=0;i<12;i++){
+		for(int i=0;i<(short)VoAchieveItem.Type.Max;i++){
 			Transform tra=go.transform.GetChild(i);
 			ScAchieveItem star=tra.GetComponent<ScAchieveItem>();
 			star.setData(items[i]);

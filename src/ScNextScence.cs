@@ -8,7 +8,7 @@ public class ScNextScence : MonoBehaviour {
 	/// Kills per enemy type, indexed by the Enemy.Type value; static so it survives across scenes
 	/// until the next button clears it.
 	/// </summary>
-	public static int[] killCount = new int[5];
+	public static int[] killCount = new int[(short)Enemy.Type.Enemy_Max];
 
 	private Text scoreLabel;
 	private Text goldLabel;
@@ -79,7 +79,7 @@ public class ScNextScence : MonoBehaviour {
 		scoreLabel.text = "Score:" + (int)value;
 		// Score counts down from the total to 0; gold equals the part already counted divided by
 		// 10, e.g. total 250 with 50 left gives 20.
-		gold = (int)((Data.getScore() - value)/10f);
+		gold = (int)((Data.getScore() - value)/Data.SCORE_TO_GOLD);
 		goldLabel.text = ":" + gold;
 	}
 
