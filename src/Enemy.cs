@@ -244,7 +244,7 @@ public class Enemy : MonoBehaviour
     protected void updateBloodBar()
     {
         // hp_max must be non-zero; a negative hp gives a negative fill, which Image clamps.
-        hpBar.fillAmount = ((float)hp / (float)hp_max);
+        hpBar.fillAmount = ((float)hp / hp_max);
         if (m_lifibarObj != null)
         {
             m_lifibarObj.transform.position = transform.position + hpbarOffset;

@@ -141,7 +141,7 @@ public class FlyEnemySc : MonoBehaviour
 	/************* 血量设置，受伤把控，死亡把控  *************/
 	void updateBloodBar(){
 		// With hp 40 of 100 the bar fills to 0.4.
-		hpBar.fillAmount=(float)hp/(float)hp_max;
+		hpBar.fillAmount=(float)hp/hp_max;
 		Vector3 screenPosition =transform.position;
 		screenPosition.y+=2.5f;
 		m_lifibarObj.transform.position = screenPosition;
@@ -182,7 +182,7 @@ public class FlyEnemySc : MonoBehaviour
 	void playHitAnim (){
 		GameObject go = (GameObject)Instantiate(hit);
 		go.transform.position = transform.position;
-		go.transform.parent = transform.transform;
+		go.transform.parent = transform;
 		Destroy(go,1.5f);
 	}
 	void death (){
@@ -219,7 +219,7 @@ public class FlyEnemySc : MonoBehaviour
 		Vector3 pos = Data.player.transform.localPosition;
 		
 		
-		Vector2 v1 = (Vector2)(pos - old1);
+		Vector2 v1 = pos - old1;
 		// Angle from up is unsigned; it is negated when the target is to the right so the z
 		// rotation turns the correct way.
 		float angle = Vector2.Angle(v1,Vector2.up);

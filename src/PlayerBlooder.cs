@@ -26,7 +26,7 @@ public class PlayerBlooder:MonoBehaviour
 			// hp above hpMax is clamped, and that frame draws nothing. hpMax of 0 divides by zero.
 			if (hp <= hpMax) {
 					label.text = hp + "/" + hpMax;
-			bar.fillAmount=(float)hp/(float)hpMax;
+			bar.fillAmount=(float)hp/hpMax;
 			}else{
 				hp=hpMax;
 			}

@@ -34,7 +34,6 @@ public class ScBitNumber : MonoBehaviour
 		{
 				// Fractions are truncated and negatives wrap when cast to uint.
 				uint num = (uint)number;
-				string numStr = num.ToString ();
 				int len = num.ToString ().Length;// 数字的长度
 				for (int i=0; i<len; i++) {
 

@@ -36,6 +36,6 @@ public class ScLayer:MonoBehaviour
 	/// Records where the tween left the layer as the parallax base.
 	/// </summary>
 	void itweenEnd(){
-		backSource=new Vector3(transform.position.x,transform.position.y,transform.position.z);
+		backSource=transform.position;
 	}
 }

@@ -91,7 +91,6 @@ public class ScNextScence : MonoBehaviour {
 	
 	private void onShowComplete() {
 		Hashtable ht = new Hashtable();
-		ht = new Hashtable();
 		ht.Add("time", 3f);
 		ht.Add("from", (float)Data.getScore());
 		ht.Add("to", 0f);
