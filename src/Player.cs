@@ -81,15 +81,15 @@ public class Player : MonoBehaviour
 	protected float animationDelay = 0;//动画播放时间计次
 	private Vector3 jumpPos = Vector3.zero;
 
-	private GameObject shader;
+	private GameObject shadow;
 	public int state = 0;
 	private Vector3 lastPosition;
 	private bool downing;
 	private float jumpSpeed;
 	private float jumpForce;
 	private float hight;
-	private Vector3 shaderScl = Vector3.zero;
-	private float sd;
+	private Vector3 shadowScale = Vector3.zero;
+	private float shadowStep;
 	public Vector3 gunPos=new Vector3(0.4f,0.4f,0);
 	private int jumpdir;
 	private Vector3 resetPosition;
@@ -97,13 +97,13 @@ public class Player : MonoBehaviour
 	
 	private const float START_SPEED = 0.15f;
 	private const float FORCE_JUMP = -0.004f;
-	private const float SCLAC_ADD = -0.015f;
+	private const float SCALE_ADD = -0.015f;
 	
 	void Start ()
 	{
 			hero=Data.getHero();
 			hero.hp=hero.hpMax;
-			shader = GameObject.Find ("playerShader");
+			shadow = GameObject.Find ("playerShader");
 			pui = GameObject.Find ("UICanvas").GetComponent<PlayingUIManager> ();
 			pui.setSex (sex);
 			cPos = Camera.main.transform.localPosition;
@@ -180,7 +180,7 @@ public class Player : MonoBehaviour
 	}
 	private void jumpTop ()
 	{
-		sd = 0.015f;
+		shadowStep = 0.015f;
 		downing = true;
 	}
 	private void jumpEnd ()
@@ -216,12 +216,12 @@ public class Player : MonoBehaviour
 		}
 
 		downing = false;
-		sd = SCLAC_ADD;
+		shadowStep = SCALE_ADD;
 
 		// Starts the arc from the last resting position, which the landing y later restores.
 		jumpPos = m_localPosition;
 		resetPosition=m_localPosition;
-		shaderScl = shader.transform.localScale;
+		shadowScale = shadow.transform.localScale;
 		isJump = true;
 		stopAndPlayNew(JUMP);
 	}
@@ -248,9 +248,9 @@ public class Player : MonoBehaviour
 				transform.localPosition = jumpPos;
 				
 				//更新阴影
-				shaderScl.x += sd;
-				shaderScl.y += sd;
-				shader.transform.localScale = shaderScl;
+				shadowScale.x += shadowStep;
+				shadowScale.y += shadowStep;
+				shadow.transform.localScale = shadowScale;
 				updateShadow();
 				hitWell ();
 				// Lands when height returns to zero, or while falling onto a ledge.
@@ -261,7 +261,7 @@ public class Player : MonoBehaviour
 				jumpPos.y=resetPosition.y;
 			}
 						m_localPosition=jumpPos;
-						shader.transform.localScale = Vector3.one;
+						shadow.transform.localScale = Vector3.one;
 						isJump = false;
 				}
 		}
@@ -280,9 +280,9 @@ public class Player : MonoBehaviour
 				}
 			}
 		}else{
-			pos.y=shader.transform.position.y;
+			pos.y=shadow.transform.position.y;
 		}
-		shader.transform.position=pos;
+		shadow.transform.position=pos;
 	}
 	/// <summary>
 	/// A ledge counts as reached when x is inside its span and y within 0.25 of its top; x and
@@ -317,7 +317,7 @@ public class Player : MonoBehaviour
 					isJump=true;
 					downing=true;
 					jumpPos=m_localPosition;
-					shaderScl=shader.transform.localScale;
+					shadowScale=shadow.transform.localScale;
 					jumpForce=FORCE_JUMP;
 				}
 	}
@@ -367,7 +367,7 @@ public class Player : MonoBehaviour
 	{
 			transform.localPosition = m_localPosition;
 			transform.localScale = m_localScale;
-			shader.transform.position = m_localPosition;
+			shadow.transform.position = m_localPosition;
 	}
 
 	private void updateCamera ()
