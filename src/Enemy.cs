@@ -65,7 +65,7 @@ public class Enemy : MonoBehaviour
     protected static GameObject canvas;
     protected Vector3 localPosition;
     protected float moveDelay = 0;
-    private SpriteRenderer spenderer;
+    private SpriteRenderer spriteRenderer;
  
     public int hp
     {
@@ -300,9 +300,9 @@ public class Enemy : MonoBehaviour
         // Stops walking for 0.3 s so the hit reaction is not overwritten at once.
         moveDelay = 0.3f;
         stopAndPlayNew(UNATTACK);
-        GameObject bb = (GameObject)Instantiate(hit);
-        bb.transform.position = transform.position;
-        Destroy(bb, 1f);
+        GameObject go = (GameObject)Instantiate(hit);
+        go.transform.position = transform.position;
+        Destroy(go, 1f);
     }
  
     protected void death()
@@ -318,8 +318,8 @@ public class Enemy : MonoBehaviour
     {
         GameMananger.instance.enemyDeathHandler(this);
         Destroy(m_lifibarObj.gameObject);
-        if (spenderer == null)
-            spenderer = gameObject.GetComponent<SpriteRenderer>(); ;
+        if (spriteRenderer == null)
+            spriteRenderer = gameObject.GetComponent<SpriteRenderer>(); ;
         Hashtable props = new Hashtable();
         props.Add("from", 1.0f);
         props.Add("to", 0.0f);
@@ -333,7 +333,7 @@ public class Enemy : MonoBehaviour
     private void colorUpdate(float value)
     {
         Color color = new Color(1f, 1f, 1f, value);
-        spenderer.color = color;
+        spriteRenderer.color = color;
         // Relies on iTween passing exactly the "to" value on the final update.
         if (value == 0)
         {

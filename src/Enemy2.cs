@@ -27,7 +27,7 @@ public class Enemy2 : Enemy
             // Flips a copy of the x offset to the facing side; the stored field keeps its value.
             Vector3 offset = bulletOffset;
             offset.x *= transform.localScale.x;
-            s.toTargetForm(Data.player.transform, transform.position + offset);
+            s.toTargetFrom(Data.player.transform, transform.position + offset);
         }
         // Every bullet gets the 3-second lifetime, also one left without a target.
         Destroy(bu, 3);

@@ -215,15 +215,15 @@ public class FlyEnemySc : MonoBehaviour
 	void fire (){
 		// Called from the attack animation; aims a bullet from this enemy toward the player and
 		// rotates it to match.
-		var old1 = transform.position;
+		var origin = transform.position;
 		Vector3 pos = Data.player.transform.localPosition;
 		
 		
-		Vector2 v1 = pos - old1;
+		Vector2 v1 = pos - origin;
 		// Angle from up is unsigned; it is negated when the target is to the right so the z
 		// rotation turns the correct way.
 		float angle = Vector2.Angle(v1,Vector2.up);
-		if(pos.x>old1.x){
+		if(pos.x>origin.x){
 			angle = -angle;
 		}
 		

@@ -29,8 +29,8 @@ public class MoveScript : MonoBehaviour
 				speedVector = v2.normalized * speed;
 		}
 
-	public void toTargetForm(Transform target,Vector3 form){
-		this.transform.position=form;
+	public void toTargetFrom(Transform target,Vector3 from){
+		this.transform.position=from;
 		toTarget(target);
 	}
 }

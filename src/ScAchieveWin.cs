@@ -35,8 +35,8 @@ public class ScAchieveWin:MonoBehaviour
 		// Assumes exactly 12 item rows, and at least 12 items in the returned array.
 		for(int i=0;i<(short)VoAchieveItem.Type.Max;i++){
 			Transform tra=go.transform.GetChild(i);
-			ScAchieveItem star=tra.GetComponent<ScAchieveItem>();
-			star.setData(items[i]);
+			ScAchieveItem item=tra.GetComponent<ScAchieveItem>();
+			item.setData(items[i]);
 		}
 	}
 	void onDelClick(){
@@ -57,8 +57,8 @@ public class ScAchieveWin:MonoBehaviour
 		GameObject go=GameObject.Find("UICanvas/AchievePanel/ItemsPanel");
 		for(int i=0;i<(short)VoAchieveItem.Type.Max;i++){
 			Transform tra=go.transform.GetChild(i);
-			ScAchieveItem star=tra.GetComponent<ScAchieveItem>();
-			star.setData(items[i]);
+			ScAchieveItem item=tra.GetComponent<ScAchieveItem>();
+			item.setData(items[i]);
 		}
 	}
 }
